@@ -1,0 +1,28 @@
+using System;
+
+/// <summary>
+/// Data shapes for the online scoreboard and for JSON parsing.
+/// </summary>
+[Serializable]
+public class Entry
+{
+    public string player;
+    public float time;
+}
+
+[Serializable]
+public class JsonTestClass
+{
+    public string player;
+    public int score;
+}
+
+public class Metadata
+{
+}
+
+[Serializable]
+public class SerializableFetchedHighScore
+{
+    public Record @record;
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Tracks ground contact by collisions with objects tagged "groundTag".
+/// </summary>
+public class isPlayerGrounded : MonoBehaviour
+{
+    Animator am;
+
+    public bool isGrounded;
+    
+    void Start()
+    {
+        am = GetComponent<Animator>();
+    }
+
+ 
+    void Update()
+    {
+        
+    }
+
+    private void OnCollisionEnter2D(Collision2D collision)
+    {
+        if (collision.gameObject.tag =="groundTag")
+        {
+            isGrounded = true;
+            // Sets flyingBool true on landing; TriggerFlyingAnimation overwrites it each frame.
+            am.SetBool("flyingBool", true);
+        }
+    }
+    private void OnCollisionExit2D(Collision2D collision)
+    {
+        if (collision.gameObject.tag == "groundTag")
+        {
+            isGrounded = false;
+            am.SetBool("flyingBool", false);
+        }
+    }
+
+}
