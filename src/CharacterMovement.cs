@@ -155,7 +155,7 @@ public class CharacterMovement : MonoBehaviour
         // for DILDO projectiles, but every shot consumes one projectile.
         if (storageBag.projectilesStack.Count > 0)
         {
-            if (storageBag.projectilesStack.Peek().pType == ProjectileInfo.ProjectileType.DILDO)
+            if (storageBag.projectilesStack.Peek().pType == Projectile.ProjectileType.DILDO)
             {
                 GameObject temProjectileObj = Instantiate(dildoPrefab, this.transform.position + projectileOffset, this.transform.rotation, projectileParent);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// Data shapes for the online scoreboard and for JSON parsing.
@@ -19,6 +20,17 @@ public class JsonTestClass
 
 public class Metadata
 {
+}
+
+[Serializable]
+public class Record
+{
+}
+
+[Serializable]
+public class SerializableHighScore
+{
+    public List<Entry> entries = new List<Entry>();
 }
 
 [Serializable]
