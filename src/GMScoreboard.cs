@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 public class GMScoreboard : MonoBehaviour
 {
     public string gMScoreBoardID;
+    public string gMScoreBoardAddress = "https://gmscoreboard-2021-backend-nodejs-9hpr6.ondigitalocean.app";
     public bool setsScoreEntry = true;
     public async void SetScoreEntry(string playerName, float score)
     {
@@ -28,7 +29,7 @@ public class GMScoreboard : MonoBehaviour
 
             // The player name is URL-escaped; the board id is inserted as is and must already be
             // URL-safe.
-            var webRequest = new UnityWebRequest("https://gmscoreboard-2021-backend-nodejs-9hpr6.ondigitalocean.app/api/set-score/?tagid=" + gMScoreBoardID + "&player=" + UnityWebRequest.EscapeURL(playerName ?? string.Empty) + "&score=" + scoreInt);
+            var webRequest = new UnityWebRequest(gMScoreBoardAddress + "/api/set-score/?tagid=" + gMScoreBoardID + "&player=" + UnityWebRequest.EscapeURL(playerName ?? string.Empty) + "&score=" + scoreInt);
 
             try
             {

@@ -9,6 +9,7 @@ using System.Globalization;
 public class GMScoreboardReader : MonoBehaviour
 {
     public string gMScoreBoardID;
+    public string gMScoreBoardAddress = "https://gmscoreboard-2021-backend-nodejs-9hpr6.ondigitalocean.app";
 
     public int numberOfScores;
 
@@ -30,7 +31,7 @@ public class GMScoreboardReader : MonoBehaviour
     {
         //this is how fetch is possible asynchronously 
 
-        string url = "https://gmscoreboard-2021-backend-nodejs-9hpr6.ondigitalocean.app/api/get-scores/?tagid=" + gMScoreBoardID + "&num=" + numberOfScores.ToString();
+        string url = gMScoreBoardAddress + "/api/get-scores/?tagid=" + gMScoreBoardID + "&num=" + numberOfScores.ToString();
 
         using HttpClient client = new HttpClient();
 

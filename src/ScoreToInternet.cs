@@ -15,6 +15,7 @@ public class ScoreToInternet : MonoBehaviour
 
 
     public int maxEntries = 500;
+    public string jsonBinAddress = "https://api.jsonbin.io";
     SerializableHighScore highScore;
     string jsonString = ".";
     SerializableFetchedHighScore serializableFetchedhighScore;
@@ -50,7 +51,7 @@ public class ScoreToInternet : MonoBehaviour
         HttpClient client = new HttpClient();
 
         HttpResponseMessage response = new HttpResponseMessage();
-        response = await client.GetAsync("https://api.jsonbin.io/v3/b/YOUR_BIN_ID?meta=false");
+        response = await client.GetAsync(jsonBinAddress + "/v3/b/YOUR_BIN_ID?meta=false");
         response.EnsureSuccessStatusCode();
 
         string jsonString = await response.Content.ReadAsStringAsync();
@@ -65,7 +66,7 @@ public class ScoreToInternet : MonoBehaviour
     {
         // The master key is sent in the X-Master-Key header of the PUT.
         string masterKey = "YOUR_MASTER_KEY";
-        string url = "https://api.jsonbin.io/v3/b/YOUR_BIN_ID";
+        string url = jsonBinAddress + "/v3/b/YOUR_BIN_ID";
         using HttpClient client = new HttpClient();
 
 
@@ -101,7 +102,7 @@ public class ScoreToInternet : MonoBehaviour
             using (HttpClient httpCliend = new HttpClient())
             {
                 HttpResponseMessage response = new HttpResponseMessage();
-                response = await httpCliend.GetAsync("https://api.jsonbin.io/v3/b/YOUR_BIN_ID?meta=false");
+                response = await httpCliend.GetAsync(jsonBinAddress + "/v3/b/YOUR_BIN_ID?meta=false");
                 response.EnsureSuccessStatusCode();
 
                 Debug.Log(this.name + " httpCliend.GetAsync: " + "" + response);
@@ -145,7 +146,7 @@ public class ScoreToInternet : MonoBehaviour
         }
 
         string masterKey = "YOUR_MASTER_KEY";
-        string url = "https://api.jsonbin.io/v3/b/YOUR_BIN_ID";
+        string url = jsonBinAddress + "/v3/b/YOUR_BIN_ID";
 
         using (HttpClient client = new HttpClient())
         {

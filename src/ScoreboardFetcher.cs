@@ -12,6 +12,7 @@ public class ScoreboardFetcher : MonoBehaviour
     SerializableHighScore fetchedhighScore = new SerializableHighScore();
     float counter;
     public GlobalSettings globalSettings;
+    public string jsonBinAddress = "https://api.jsonbin.io";
 
     void Start()
     {
@@ -38,7 +39,7 @@ public class ScoreboardFetcher : MonoBehaviour
         HttpResponseMessage response = new HttpResponseMessage();
         try
         {
-            var result = await client.GetAsync("https://api.jsonbin.io/v3/b/YOUR_BIN_ID?meta=false");
+            var result = await client.GetAsync(jsonBinAddress + "/v3/b/YOUR_BIN_ID?meta=false");
             result.EnsureSuccessStatusCode();
 
             var jsonString = await result.Content.ReadAsStringAsync();

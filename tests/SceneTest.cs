@@ -31,7 +31,7 @@ public abstract class SceneTest : IDisposable
         actions = InputActionAsset.FromJson(File.ReadAllText("Controls.inputactions"));
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         Host.Reset();
         Directory.Delete(folder, true);
