@@ -4,9 +4,11 @@ public class CharacterAnimationController : MonoBehaviour
 {
     Animator animator;
 
-    /// <summary>
-    /// animator is never assigned in the code shown, so it must be set before this call.
-    /// </summary>
+    void Start()
+    {
+        animator = GetComponent<Animator>();
+    }
+
     public void TriggerSchussBool()
     {
         animator.SetBool("schussBool", true);

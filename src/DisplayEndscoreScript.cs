@@ -22,9 +22,7 @@ public class DisplayEndscoreScript : MonoBehaviour
             myTextMesh03.text = " ... need some more practice.";
         }
 
-        // A score of 4 matches both this range and the one above; this later block wins, so 4
-        // shows "quite reasonable".
-        if (endscreenScore >= 4 && endscreenScore < 15)
+        if (endscreenScore >= 5 && endscreenScore < 15)
         {
             myTextMesh01.text = "CLONKS:";
             myTextMesh02.text = endscreenScore.ToString();

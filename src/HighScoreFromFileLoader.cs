@@ -10,6 +10,7 @@ public class HighScoreFromFileLoader : MonoBehaviour
 
     void Awake()
     {
+        ReadHighScoreFromHarddrive();
     }
 
     /// <summary>

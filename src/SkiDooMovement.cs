@@ -28,9 +28,9 @@ public class SkiDooMovement : MonoBehaviour
 
     void Update()
     {
-        // Below maxSpeed no push is applied; the empty AddForce stays because of the x-velocity
+        // Above maxSpeed no push is applied; the empty AddForce stays because of the x-velocity
         // lock noted beside it.
-        if (rb.linearVelocity.x < maxSpeed)
+        if (rb.linearVelocity.x > maxSpeed)
         {
             rb.AddForce(new Vector3(0, 0, 0)); //workaround - without this, the boat with player is locked in value 9 for the x velocity component in rb-physics
             return;

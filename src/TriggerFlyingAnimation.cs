@@ -14,7 +14,7 @@ public class TriggerFlyingAnimation : MonoBehaviour
 
     void Update()
     {
-        // Mirrors ground state each frame and overrides what isPlayerGrounded set on contact.
+        // Mirrors ground state each frame, as isPlayerGrounded sets it on contact.
         if (myisPlayerGrounded.isGrounded == false)
         {
             am.SetBool("flyingBool", true);

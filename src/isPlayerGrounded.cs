@@ -25,8 +25,8 @@ public class isPlayerGrounded : MonoBehaviour
         if (collision.gameObject.tag =="groundTag")
         {
             isGrounded = true;
-            // Sets flyingBool true on landing; TriggerFlyingAnimation overwrites it each frame.
-            am.SetBool("flyingBool", true);
+            // Clears flyingBool on landing; TriggerFlyingAnimation mirrors the same each frame.
+            am.SetBool("flyingBool", false);
         }
     }
     private void OnCollisionExit2D(Collision2D collision)
@@ -34,7 +34,7 @@ public class isPlayerGrounded : MonoBehaviour
         if (collision.gameObject.tag == "groundTag")
         {
             isGrounded = false;
-            am.SetBool("flyingBool", false);
+            am.SetBool("flyingBool", true);
         }
     }
 
