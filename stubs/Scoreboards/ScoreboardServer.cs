@@ -44,6 +44,9 @@ namespace Scoreboards
             int port = args.Length > 0 ? int.Parse(args[0]) : 5080;
             string key = args.Length > 1 ? args[1] : "YOUR_MASTER_KEY";
             using ScoreboardServer server = new ScoreboardServer(port, key);
+            // A bin id given third starts as an empty leaderboard, as the game's bin was made
+            // before it first reads it.
+            if (args.Length > 2) { server.bins[args[2]] = "{\"entries\":[]}"; }
             server.Start();
             Console.WriteLine("Scoreboards listening on " + server.Address);
             Thread.Sleep(Timeout.Infinite);

@@ -178,7 +178,7 @@ namespace UnityEngine
             Component component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
             components.Add(component);
-            if (component is MonoBehaviour) { Host.behaviours.Add((MonoBehaviour)component); }
+            if (component is MonoBehaviour && !isAsset) { Host.behaviours.Add((MonoBehaviour)component); }
             if (activeInHierarchy) { Host.Wake(component); }
             return component;
         }
