@@ -9,13 +9,6 @@ using Xunit;
 /// </summary>
 public class ClassicLevelTests : SceneTest
 {
-    readonly List<string> loads = new List<string>();
-
-    public ClassicLevelTests()
-    {
-        Host.SceneLoaded += loads.Add;
-    }
-
     [Fact]
     public void PassingTheEndOfTheMapStoresTheScoreAndLoadsTheScoreScene()
     {

@@ -10,13 +10,6 @@ using Xunit;
 /// </summary>
 public class ExtrasTests : SceneTest
 {
-    readonly List<string> loads = new List<string>();
-
-    public ExtrasTests()
-    {
-        Host.SceneLoaded += loads.Add;
-    }
-
     GameState NameStorage(string fileText)
     {
         File.WriteAllText(Path.Combine(folder, "playerLetters.json"), fileText);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -15,13 +16,11 @@ public class OnlineTests : SceneTest
 {
     readonly ScoreboardServer server;
     readonly HttpClient client = new HttpClient();
-    readonly List<string> loads = new List<string>();
     const string Bin = "/v3/b/YOUR_BIN_ID";
 
     public OnlineTests()
     {
         server = Serve("YOUR_MASTER_KEY");
-        Host.SceneLoaded += loads.Add;
     }
 
     static ScoreboardServer Serve(string key)
@@ -47,9 +46,14 @@ public class OnlineTests : SceneTest
         client.Send(put).EnsureSuccessStatusCode();
     }
 
+    string Fetch(string url)
+    {
+        return new StreamReader(client.Send(new HttpRequestMessage(HttpMethod.Get, url)).Content.ReadAsStream()).ReadToEnd();
+    }
+
     SerializableHighScore GetBin(ScoreboardServer target)
     {
-        return JsonUtility.FromJson<SerializableHighScore>(client.GetStringAsync(target.Address + Bin + "?meta=false").Result);
+        return JsonUtility.FromJson<SerializableHighScore>(Fetch(target.Address + Bin + "?meta=false"));
     }
 
     ScoreToInternet Uploader(ScoreboardServer target)
@@ -180,7 +184,7 @@ public class OnlineTests : SceneTest
 
         board.SetScoreEntry("BOB....", 12.3456f);
         Assert.True(Host.RunUntil(() => Host.Log.Contains("SetScoreEntry executed eigentlich")));
-        string scores = client.GetStringAsync(server.Address + "/api/get-scores/?tagid=board1&num=5").Result;
+        string scores = Fetch(server.Address + "/api/get-scores/?tagid=board1&num=5");
         Assert.Contains("\"player\":\"BOB....\"", scores);
         Assert.Contains("\"score\":\"12345\"", scores);
 
@@ -193,9 +197,9 @@ public class OnlineTests : SceneTest
     [Fact]
     public void GMScoreboardReaderShowsTheBestScoresAfterItsPoll()
     {
-        client.GetStringAsync(server.Address + "/api/set-score/?tagid=board1&player=ANNA&score=12345").Wait();
-        client.GetStringAsync(server.Address + "/api/set-score/?tagid=board1&player=BOB&score=9000").Wait();
-        client.GetStringAsync(server.Address + "/api/set-score/?tagid=board1&player=CARL&score=20000").Wait();
+        Fetch(server.Address + "/api/set-score/?tagid=board1&player=ANNA&score=12345");
+        Fetch(server.Address + "/api/set-score/?tagid=board1&player=BOB&score=9000");
+        Fetch(server.Address + "/api/set-score/?tagid=board1&player=CARL&score=20000");
         GameObject go = Make("GM Reader", typeof(TextMeshProUGUI), typeof(GMScoreboardReader));
         GMScoreboardReader reader = Get<GMScoreboardReader>(go);
         reader.gMScoreBoardID = "board1";

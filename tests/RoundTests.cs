@@ -10,7 +10,6 @@ using Xunit;
 /// </summary>
 public class RoundTests : SceneTest
 {
-    readonly List<string> loads = new List<string>();
     readonly GameObject player;
     readonly Rigidbody2D rb;
     readonly StorageBag bag;
@@ -21,7 +20,6 @@ public class RoundTests : SceneTest
     public RoundTests()
     {
         Scenes.Load("http://127.0.0.1:9", false);
-        Host.SceneLoaded += loads.Add;
         Scenes.Level1();
         Host.Frame();
         player = GameObject.Find("Player");

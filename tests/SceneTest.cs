@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -15,6 +16,7 @@ public abstract class SceneTest : IDisposable
 {
     protected readonly InputActionAsset actions;
     protected readonly string folder = Directory.CreateTempSubdirectory().FullName;
+    protected readonly List<string> loads = new List<string>();
 
     protected SceneTest()
     {
@@ -24,6 +26,7 @@ public abstract class SceneTest : IDisposable
         typeof(Broadcaster).GetField("UpdateGameStates", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         typeof(TryBroadcastEvent).GetField("MyBroadcastEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Host.LogToConsole = false;
+        Host.SceneLoaded += loads.Add;
         Host.DefineLayer(8, "Piste");
         Host.DefineLayer(9, "Empty Space");
         Application.dataPath = folder;
