@@ -348,7 +348,7 @@ namespace UnityEngine
     /// <summary>
     /// Keeps its local position and rotation; the world position adds the parents' positions.
     /// </summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
@@ -364,7 +364,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
         public Transform parent
@@ -413,11 +412,6 @@ namespace UnityEngine
         {
             Quaternion turn = Quaternion.Euler(xAngle, yAngle, zAngle);
             rotation = relativeTo == Space.World ? turn * rotation : rotation * turn;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
     }
 }

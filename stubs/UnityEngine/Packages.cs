@@ -84,7 +84,6 @@ namespace UnityEngine.InputSystem
 
         public struct CallbackContext
         {
-            public InputAction action;
         }
 
         public event Action<CallbackContext> performed;
@@ -105,7 +104,7 @@ namespace UnityEngine.InputSystem
             {
                 try
                 {
-                    handler(new CallbackContext { action = this });
+                    handler(new CallbackContext());
                 }
                 catch (Exception e)
                 {
@@ -144,7 +143,6 @@ namespace UnityEngine.Networking
     {
         static readonly HttpClient client = new HttpClient();
         public string url;
-        public long responseCode;
 
         public UnityWebRequest(string url)
         {
@@ -152,12 +150,11 @@ namespace UnityEngine.Networking
         }
 
         /// <summary>
-        /// A real HTTP GET; await it for the response code.
+        /// A real HTTP GET; await it.
         /// </summary>
         public async Task SendWebRequest()
         {
             using HttpResponseMessage response = await client.GetAsync(url);
-            responseCode = (long)response.StatusCode;
         }
 
         public static string EscapeURL(string s)

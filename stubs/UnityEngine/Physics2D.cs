@@ -21,8 +21,6 @@ namespace UnityEngine
     public enum RigidbodyConstraints2D
     {
         None = 0,
-        FreezePositionX = 1,
-        FreezePositionY = 2,
         FreezeRotation = 4
     }
 
@@ -34,7 +32,6 @@ namespace UnityEngine
         public Vector2 linearVelocity;
         public float angularVelocity;
         public float linearDamping;
-        public float mass = 1;
         public Vector2 centerOfMass;
         public RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
         public RigidbodyConstraints2D constraints;
@@ -54,12 +51,12 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            linearVelocity += force * ((mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1) / mass);
+            linearVelocity += force * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1);
         }
 
         public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
         {
-            if (!freezeRotation) { angularVelocity += torque * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1) / mass; }
+            if (!freezeRotation) { angularVelocity += torque * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1); }
         }
 
         public void MovePosition(Vector2 position)
@@ -95,8 +92,6 @@ namespace UnityEngine
         {
             if (bodyType == RigidbodyType2D.Static) { return; }
             linearVelocity = linearVelocity * (1 / (1 + dt * linearDamping));
-            if ((constraints & RigidbodyConstraints2D.FreezePositionX) != 0) { linearVelocity.x = 0; }
-            if ((constraints & RigidbodyConstraints2D.FreezePositionY) != 0) { linearVelocity.y = 0; }
             transform.position = transform.position + (Vector3)(linearVelocity * dt);
             if (!freezeRotation && angularVelocity != 0) { rotation = angle + angularVelocity * dt; }
         }
@@ -134,7 +129,6 @@ namespace UnityEngine
         /// The other object's collider.
         /// </summary>
         public Collider2D collider;
-        public Collider2D otherCollider;
 
         public GameObject gameObject
         {
