@@ -56,7 +56,6 @@ namespace UnityEngine
         }
 
         public static bool GetKey(string name) { return held.Contains(name); }
-        public static bool GetKey(KeyCode key) { return GetKey(key.ToString().ToLowerInvariant()); }
         public static bool GetKeyDown(string name) { return held.Contains(name) && !heldLastFrame.Contains(name); }
         public static bool GetKeyDown(KeyCode key) { return GetKeyDown(key.ToString().ToLowerInvariant()); }
         public static bool GetButton(string buttonName) { return GetKey(buttonName); }

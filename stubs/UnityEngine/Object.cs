@@ -120,10 +120,6 @@ namespace UnityEngine
 
         public Transform transform { get; internal set; }
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -244,7 +240,6 @@ namespace UnityEngine
         public string tag
         {
             get { return gameObject.tag; }
-            set { gameObject.tag = value; }
         }
 
         public bool CompareTag(string otherTag)
