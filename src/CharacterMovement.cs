@@ -96,6 +96,7 @@ public class CharacterMovement : MonoBehaviour
         }
         else
         {
+            CancelInvoke("MakeMovable");
             this.canMove = false;
         }
 

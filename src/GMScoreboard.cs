@@ -29,7 +29,7 @@ public class GMScoreboard : MonoBehaviour
 
             // The player name is URL-escaped; the board id is inserted as is and must already be
             // URL-safe.
-            var webRequest = new UnityWebRequest(gMScoreBoardAddress + "/api/set-score/?tagid=" + gMScoreBoardID + "&player=" + UnityWebRequest.EscapeURL(playerName ?? string.Empty) + "&score=" + scoreInt);
+            using var webRequest = new UnityWebRequest(gMScoreBoardAddress + "/api/set-score/?tagid=" + gMScoreBoardID + "&player=" + UnityWebRequest.EscapeURL(playerName ?? string.Empty) + "&score=" + scoreInt);
 
             try
             {

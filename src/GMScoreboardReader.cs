@@ -38,7 +38,7 @@ public class GMScoreboardReader : MonoBehaviour
         string responseBody;
 
         // On any failure the previously deserialized response is kept and shown again; before the
-        // first success it is still null.
+        // first success there is none, and nothing is shown.
         try
 
         {
@@ -58,7 +58,10 @@ public class GMScoreboardReader : MonoBehaviour
         }
 
 
-        UpdateTMPro(deserializedGMResponse);
+        if (deserializedGMResponse != null)
+        {
+            UpdateTMPro(deserializedGMResponse);
+        }
 
     }
 
@@ -81,7 +84,7 @@ public class GMScoreboardReader : MonoBehaviour
         Debug.Log("scoreboard.message" + scoreboard.message);
         Debug.Log("scoreboard.type" + scoreboard.type);
 
-        // Throws if the response has no scores array or if the first fetch failed.
+        // Throws if the response has no scores array.
         Debug.Log("scoreboard.scores.Length" + scoreboard.scores.Length);
 
         foreach (DeserializedScore score in scoreboard.scores)

@@ -39,9 +39,9 @@ public class HighScoreTMPManager : MonoBehaviour
 
         for (int i=0; i< timeSpanList.Count; i++)
         {
-            // Parts are not zero-padded. For example, 65.042 s shows as "1:5:42". Hours are
+            // Only milliseconds are zero-padded. For example, 65.042 s shows as "1:5:042". Hours are
             // dropped.
-            readableTimeList.Add(timeSpanList[i].Minutes.ToString() + ":" + timeSpanList[i].Seconds.ToString() + ":" + timeSpanList[i].Milliseconds.ToString());
+            readableTimeList.Add(timeSpanList[i].Minutes.ToString() + ":" + timeSpanList[i].Seconds.ToString() + ":" + timeSpanList[i].Milliseconds.ToString("000"));
         }
     }
 

@@ -35,6 +35,11 @@ public class MusicBehaviour : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        Broadcaster.UpdateGameStates -= ControlVolume;
+    }
+
     // Update is called once per frame
     void Update()
     {

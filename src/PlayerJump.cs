@@ -35,9 +35,8 @@ public class PlayerJump : MonoBehaviour
             }
         }
         Debug.Log("counterToDeltaTimeThresholdBeforeNextAddForce" + counterToDeltaTimeBeforeNextAddForce);
-        // The cooldown grows by the fixed step and not by the frame time, so at frame rates above
-        // the physics rate it fills faster than real time.
-        counterToDeltaTimeBeforeNextAddForce += Time.fixedDeltaTime;
+        // The cooldown grows by the frame time.
+        counterToDeltaTimeBeforeNextAddForce += Time.deltaTime;
 
 
         // A jump needs the 0.2 s cooldown, a fresh press and ground contact; each jump resets the

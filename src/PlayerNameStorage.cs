@@ -8,7 +8,7 @@ public class PlayerNameStorage : MonoBehaviour
     /// <summary>
     /// The name file sits in the data folder of the build.
     /// </summary>
-    string path = Path.Combine(Application.dataPath, "playerLetters.json");
+    string path => Path.Combine(Application.dataPath, "playerLetters.json");
 
     public bool readsPlayerNameFromFile = true;
     public bool writesNameOnDestroy = true;

@@ -20,7 +20,7 @@ public class ScoreToInternet : MonoBehaviour
     string jsonString = ".";
     SerializableFetchedHighScore serializableFetchedhighScore;
     /// <summary>
-    /// Sorts by ascending time; equal times return 1 and never 0.
+    /// Sorts by ascending time; equal times return 0.
     /// </summary>
     public int Comparison(Entry entry1, Entry entry2)
     {
@@ -30,7 +30,7 @@ public class ScoreToInternet : MonoBehaviour
         }
         else if (entry1.time == entry2.time)
         {
-            return 1;
+            return 0;
         }
         else
         {
@@ -48,7 +48,7 @@ public class ScoreToInternet : MonoBehaviour
     /// </summary>
     public async void FetchJSON()
     {
-        HttpClient client = new HttpClient();
+        using HttpClient client = new HttpClient();
 
         HttpResponseMessage response = new HttpResponseMessage();
         response = await client.GetAsync(jsonBinAddress + "/v3/b/YOUR_BIN_ID?meta=false");
@@ -94,7 +94,7 @@ public class ScoreToInternet : MonoBehaviour
 
     public async void UpdateLeaderBoard(float time, string player)
     {
-        // If the fetch fails, this empty board is the one that is sorted and uploaded.
+        // Filled by the fetch; if the fetch fails, nothing is uploaded, so the stored board is kept.
         SerializableHighScore fetchedhighScore = new SerializableHighScore();
 
         try
@@ -122,6 +122,8 @@ public class ScoreToInternet : MonoBehaviour
         catch (System.Exception ex)
         {
             Debug.Log(this.name + " " + ex.Message);
+            SceneManager.LoadScene("Start Screen");
+            return;
         }
 
 

@@ -40,6 +40,11 @@ public class StopWatch : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        Broadcaster.UpdateGameStates -= OnGameStateUpdated;
+    }
+
     // Start is called before the first frame update
     void Start()
     {
@@ -55,13 +60,13 @@ public class StopWatch : MonoBehaviour
         if (timerRunning)
         {
             rideTimeInFloatSeconds += Time.deltaTime;
-            // Milliseconds are not zero-padded, so 61.05 s shows as "1:1:50".
+            // Milliseconds are zero-padded, so 61.05 s shows as "1:1:050".
             raceTimeInTimeSpan = TimeSpan.FromSeconds(rideTimeInFloatSeconds);
 
             minutes = raceTimeInTimeSpan.Minutes;
             seconds = raceTimeInTimeSpan.Seconds;
             millisecs = raceTimeInTimeSpan.Milliseconds;
-            tmPro.text = minutes.ToString() + ":" + seconds.ToString() + ":" + millisecs.ToString();
+            tmPro.text = minutes.ToString() + ":" + seconds.ToString() + ":" + millisecs.ToString("000");
         }
 
     }
@@ -79,9 +84,13 @@ public class StopWatch : MonoBehaviour
 
     public void SubtractTimeBonus()
     {
-        // The time can go below zero if bonuses come before enough time has run; TimeSpan then
-        // gives negative parts.
-        rideTimeInFloatSeconds -= timeBonusFromDildoing;
+        // After the finish the time is final, so late hits give no bonus. Before that, the time can
+        // go below zero if bonuses come before enough time has run; TimeSpan then gives negative
+        // parts.
+        if (canStartStopwatch)
+        {
+            rideTimeInFloatSeconds -= timeBonusFromDildoing;
+        }
         Debug.Log("substract TimeBonus");
     }
 

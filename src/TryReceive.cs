@@ -5,10 +5,14 @@ public class TryReceive : MonoBehaviour
 	// Start is called before the first frame update
 	void Start()
 	{
-		// Never unsubscribed, so a destroyed receiver stays in the invocation list.
 		TryBroadcastEvent.MyBroadcastEvent += HandleEvent;
 
 
+	}
+
+	void OnDestroy()
+	{
+		TryBroadcastEvent.MyBroadcastEvent -= HandleEvent;
 	}
 
 	void HandleEvent(bool clickedOnCube)

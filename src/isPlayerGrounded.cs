@@ -8,6 +8,7 @@ public class isPlayerGrounded : MonoBehaviour
     Animator am;
 
     public bool isGrounded;
+    int groundContacts;
     
     void Start()
     {
@@ -24,6 +25,7 @@ public class isPlayerGrounded : MonoBehaviour
     {
         if (collision.gameObject.tag =="groundTag")
         {
+            groundContacts++;
             isGrounded = true;
             // Clears flyingBool on landing; TriggerFlyingAnimation mirrors the same each frame.
             am.SetBool("flyingBool", false);
@@ -33,8 +35,10 @@ public class isPlayerGrounded : MonoBehaviour
     {
         if (collision.gameObject.tag == "groundTag")
         {
-            isGrounded = false;
-            am.SetBool("flyingBool", true);
+            // Still grounded while another ground collider touches.
+            groundContacts--;
+            isGrounded = groundContacts > 0;
+            am.SetBool("flyingBool", !isGrounded);
         }
     }
 

@@ -66,7 +66,14 @@ public class ClassicPlayerTests : SceneTest
     [Fact]
     public void InTheAirItFliesGrabsAndSteersButCannotJump()
     {
+        GameObject slope = Make("Slope", typeof(BoxCollider2D));
+        slope.tag = "groundTag";
+        slope.SetActive(true);
+        Host.Touch(Get<BoxCollider2D>(rider), Get<BoxCollider2D>(slope));
         Host.Part(Get<BoxCollider2D>(rider), Get<BoxCollider2D>(ground));
+        Assert.True(Get<isPlayerGrounded>(rider).isGrounded);
+        Assert.False(am.GetBool("flyingBool"));
+        Host.Part(Get<BoxCollider2D>(rider), Get<BoxCollider2D>(slope));
         Assert.False(Get<isPlayerGrounded>(rider).isGrounded);
         Assert.True(am.GetBool("flyingBool"));
         Input.Set("Melon", true);

@@ -67,6 +67,7 @@ public class ExtrasTests : SceneTest
         Host.Frame();
         Assert.True(second == null);
         Assert.False(music == null);
+        Assert.Equal(1, Broadcaster.GetNumOfSubscribers());
 
         Broadcaster.BroadcastUpdatedGameState(GameState.State.START_SCREEN);
         Assert.Equal(0.5f, music.audioSource.volume);

@@ -96,11 +96,13 @@ public class OnlineTests : SceneTest
     }
 
     [Fact]
-    public void UpdateLeaderBoardStartsAnEmptyBin()
+    public void UpdateLeaderBoardUploadsNothingWhenTheFetchFailsAndReturnsToStart()
     {
         Uploader(server).UpdateLeaderBoard(7, "EVE....");
         Assert.True(Host.RunUntil(() => loads.Count > 0));
-        Assert.Equal("EVE....", GetBin(server).entries[0].player);
+        Assert.Equal("Start Screen", loads[0]);
+        Host.Frames(5);
+        Assert.Equal(HttpStatusCode.NotFound, client.Send(new HttpRequestMessage(HttpMethod.Get, server.Address + Bin)).StatusCode);
     }
 
     ScoreboardFetcher Fetcher(string address, bool online)
@@ -203,12 +205,17 @@ public class OnlineTests : SceneTest
         GameObject go = Make("GM Reader", typeof(TextMeshProUGUI), typeof(GMScoreboardReader));
         GMScoreboardReader reader = Get<GMScoreboardReader>(go);
         reader.gMScoreBoardID = "board1";
-        reader.gMScoreBoardAddress = server.Address;
+        reader.gMScoreBoardAddress = "http://127.0.0.1:" + FreePort();
         reader.numberOfScores = 2;
         reader.tmPro = Get<TextMeshProUGUI>(go);
         go.SetActive(true);
 
-        Host.RunSeconds(3.9f);
+        Host.RunSeconds(4);
+        Assert.True(Host.RunUntil(() => Host.Log.Exists(line => line.Contains("HttpRequestException"))));
+        Host.Frames(5);
+        Assert.DoesNotContain(Host.Log, line => line.Contains("NullReferenceException"));
+        reader.gMScoreBoardAddress = server.Address;
+        Host.RunSeconds(3.5f);
         Assert.Equal("", reader.tmPro.text);
         Assert.True(Host.RunUntil(() => reader.tmPro.text != ""));
         Assert.Equal("1: BOB - 9.000 seconds\n2: ANNA - 12.345 seconds\n", reader.tmPro.text);

@@ -21,8 +21,8 @@ public abstract class SceneTest : IDisposable
     protected SceneTest()
     {
         Host.Reset();
-        // Unity's domain reload clears the scripts' static events; handlers left by a test's
-        // scene (StopWatch never unsubscribes) would otherwise reach the next test.
+        // Unity's domain reload clears the scripts' static events, so no handler of one test's
+        // scene reaches the next test.
         typeof(Broadcaster).GetField("UpdateGameStates", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         typeof(TryBroadcastEvent).GetField("MyBroadcastEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Host.LogToConsole = false;

@@ -15,12 +15,13 @@ public class StopWatchTests : SceneTest
         timer.SetActive(true);
         Host.Frame();
         Assert.False(stopWatch.timerRunning);
+        stopWatch.canStartStopwatch = true;
 
         stopWatch.StartStopWatch();
         Host.RunSeconds(1.5f);
         TextMeshProUGUI text = Get<TextMeshProUGUI>(timer);
         Assert.Equal(Color.red, text.color);
-        Assert.Matches(@"^0:1:\d+$", text.text);
+        Assert.Matches(@"^0:1:\d{3}$", text.text);
 
         stopWatch.SubtractTimeBonus();
         Assert.InRange(stopWatch.rideTimeInFloatSeconds, 0.49f, 0.51f);
@@ -32,6 +33,11 @@ public class StopWatchTests : SceneTest
         Assert.False(stopWatch.timerRunning);
         Assert.False(stopWatch.canStartStopwatch);
         Assert.Equal(new Color(1, 1, 0), text.color);
+        stopWatch.SubtractTimeBonus();
         Assert.InRange(stopWatch.rideTimeInFloatSeconds, 0.49f, 0.51f);
+
+        Object.Destroy(timer);
+        Host.Frame();
+        Assert.Equal(-1, Broadcaster.GetNumOfSubscribers());
     }
 }

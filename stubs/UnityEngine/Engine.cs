@@ -27,10 +27,21 @@ namespace UnityEngine
 
     public static class Application
     {
+        static string data = Environment.CurrentDirectory;
+
         /// <summary>
-        /// Set by the host.
+        /// Set by the host; as in Unity, a script's constructor or field initializer may not read it.
         /// </summary>
-        public static string dataPath = Environment.CurrentDirectory;
+        public static string dataPath
+        {
+            get
+            {
+                if (Host.constructing) { throw new InvalidOperationException("get_dataPath is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead."); }
+                return data;
+            }
+            set { data = value; }
+        }
+
         public static string persistentDataPath = Environment.CurrentDirectory;
 
         public static void Quit()

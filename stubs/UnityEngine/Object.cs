@@ -171,7 +171,17 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            Component component = (Component)Activator.CreateInstance(type, true);
+            // Unity forbids some engine calls while a script's constructor and field initializers run.
+            Host.constructing = true;
+            Component component;
+            try
+            {
+                component = (Component)Activator.CreateInstance(type, true);
+            }
+            finally
+            {
+                Host.constructing = false;
+            }
             component.gameObject = this;
             components.Add(component);
             if (component is MonoBehaviour && !isAsset) { Host.behaviours.Add((MonoBehaviour)component); }
@@ -295,6 +305,11 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Host.timers.Add(new Host.Timer { target = this, method = methodName, due = Time.time + time, repeat = -1 });
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Host.timers.RemoveAll(t => t.target == this && t.method == methodName);
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)

@@ -139,7 +139,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         public string url;
@@ -155,6 +155,13 @@ namespace UnityEngine.Networking
         public async Task SendWebRequest()
         {
             using HttpResponseMessage response = await client.GetAsync(url);
+        }
+
+        /// <summary>
+        /// Holds nothing to release here; Unity's frees its native request.
+        /// </summary>
+        public void Dispose()
+        {
         }
 
         public static string EscapeURL(string s)
