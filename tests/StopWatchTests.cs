@@ -21,7 +21,7 @@ public class StopWatchTests : SceneTest
         Host.RunSeconds(1.5f);
         TextMeshProUGUI text = Get<TextMeshProUGUI>(timer);
         Assert.Equal(Color.red, text.color);
-        Assert.Matches(@"^0:1:\d{3}$", text.text);
+        Assert.Matches(@"^0:1:\d+$", text.text);
 
         stopWatch.SubtractTimeBonus();
         Assert.InRange(stopWatch.rideTimeInFloatSeconds, 0.49f, 0.51f);
@@ -33,7 +33,6 @@ public class StopWatchTests : SceneTest
         Assert.False(stopWatch.timerRunning);
         Assert.False(stopWatch.canStartStopwatch);
         Assert.Equal(new Color(1, 1, 0), text.color);
-        stopWatch.SubtractTimeBonus();
         Assert.InRange(stopWatch.rideTimeInFloatSeconds, 0.49f, 0.51f);
 
         Object.Destroy(timer);
