@@ -25,7 +25,7 @@ public class ArrangeAmmoIcons : MonoBehaviour
         for (int i = 0; i < storageBag.ammoIcons.Count; i++)
         {
 
-            iconArray[i].transform.position = this.transform.position + spacing * (float)i;
+            iconArray[i].transform.position = this.transform.position + spacing * i;
 
             // Moving each icon to the end keeps the sibling order the same as the queue order.
             iconArray[i].transform.SetAsLastSibling();

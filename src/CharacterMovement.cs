@@ -160,7 +160,7 @@ public class CharacterMovement : MonoBehaviour
             {
                 GameObject temProjectileObj = Instantiate(dildoPrefab, this.transform.position + projectileOffset, this.transform.rotation, projectileParent);
 
-                temProjectileObj.GetComponent<DildoBehaviour>().SetPlayerInfo((Vector2)(this.transform.position + projectileOffset), this.rb.linearVelocity);
+                temProjectileObj.GetComponent<DildoBehaviour>().SetPlayerInfo(this.transform.position + projectileOffset, this.rb.linearVelocity);
                 // The projectile takes the sprite of the front HUD icon, so both queues must stay
                 // aligned.
                 temProjectileObj.GetComponent<SpriteRenderer>().sprite = storageBag.ammoIcons.Peek().GetComponent<Image>().sprite;

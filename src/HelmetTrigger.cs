@@ -33,7 +33,7 @@ public class HelmetTrigger : MonoBehaviour
             // Rotation stays frozen for 0.2 s so the impulse pushes the player away without making
             // them spin.
             playerRb.freezeRotation = true;
-            playerRb.AddForce(new Vector2((helmetRightForce), helmetUpForce), ForceMode2D.Impulse);
+            playerRb.AddForce(new Vector2(helmetRightForce, helmetUpForce), ForceMode2D.Impulse);
             Invoke("UnfreezePlayerRb", 0.2f);
         }
     }
