@@ -50,8 +50,7 @@ public class ScoreToInternet : MonoBehaviour
     {
         using HttpClient client = new HttpClient();
 
-        HttpResponseMessage response = new HttpResponseMessage();
-        response = await client.GetAsync(jsonBinAddress + "/v3/b/YOUR_BIN_ID?meta=false");
+        HttpResponseMessage response = await client.GetAsync(jsonBinAddress + "/v3/b/YOUR_BIN_ID?meta=false");
         response.EnsureSuccessStatusCode();
 
         string jsonString = await response.Content.ReadAsStringAsync();
@@ -99,13 +98,12 @@ public class ScoreToInternet : MonoBehaviour
 
         try
         {
-            using (HttpClient httpCliend = new HttpClient())
+            using (HttpClient httpClient = new HttpClient())
             {
-                HttpResponseMessage response = new HttpResponseMessage();
-                response = await httpCliend.GetAsync(jsonBinAddress + "/v3/b/YOUR_BIN_ID?meta=false");
+                HttpResponseMessage response = await httpClient.GetAsync(jsonBinAddress + "/v3/b/YOUR_BIN_ID?meta=false");
                 response.EnsureSuccessStatusCode();
 
-                Debug.Log(this.name + " httpCliend.GetAsync: " + "" + response);
+                Debug.Log(this.name + " httpClient.GetAsync: " + response);
 
                 string jsonString = await response.Content.ReadAsStringAsync();
                 // The stored JSON must match the SerializableHighScore fields for JsonUtility.

@@ -36,7 +36,6 @@ public class ScoreboardFetcher : MonoBehaviour
         // The flag is false while a request is open and turns true when it ends, even on failure.
         httpClientDisposed = false;
 
-        HttpResponseMessage response = new HttpResponseMessage();
         try
         {
             var result = await client.GetAsync(jsonBinAddress + "/v3/b/YOUR_BIN_ID?meta=false");
