@@ -12,8 +12,8 @@ public class ClonkScoreForHUD : MonoBehaviour
     public Animator amBell;
     public Animator amCount;
 
-    private int countUp1;
-    private int countUp2;
+    private int previousCount;
+    private int currentCount;
 
     // Start is called before the first frame update
     void Start()
@@ -28,9 +28,9 @@ public class ClonkScoreForHUD : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        countUp2 = myClonkCount.globalClonkCount;
+        currentCount = myClonkCount.globalClonkCount;
 
-        if (countUp2 > countUp1)
+        if (currentCount > previousCount)
         {
             // The bell and count animations stay on only for frames where the hit count went up.
             amBell.SetBool("HUDBellAnimationTriggerBool", true);
@@ -40,7 +40,7 @@ public class ClonkScoreForHUD : MonoBehaviour
             amBell.SetBool("HUDBellAnimationTriggerBool", false);
         }
 
-        if (countUp2 > countUp1)
+        if (currentCount > previousCount)
         {
             amCount.SetBool("HUDCountAnimationTriggerBool", true);
         }
@@ -55,7 +55,7 @@ public class ClonkScoreForHUD : MonoBehaviour
         hudScore.text = myClonkCount.globalClonkCount.ToString();
 
         // Stores this frame's count so the next frame can detect an increase.
-        countUp1 = myClonkCount.globalClonkCount;
+        previousCount = myClonkCount.globalClonkCount;
 
 
     }

@@ -105,10 +105,10 @@ public class GMScoreboardReader : MonoBehaviour
 
             // Scores arrive as strings and must parse as integers, otherwise int.Parse throws and
             // the text is not updated.
-            int a = int.Parse(scoreboard.scores[i].score);
+            int scoreInt = int.Parse(scoreboard.scores[i].score);
 
             // German grouping uses dots, so 12345 is shown as 12.345.
-            sb.Append(a.ToString("N0", CultureInfo.CreateSpecificCulture("de-DE")));
+            sb.Append(scoreInt.ToString("N0", CultureInfo.CreateSpecificCulture("de-DE")));
 
             sb.Append(" seconds");
             sb.Append("\n");
